@@ -890,9 +890,9 @@ namespace De.Lantavo.GraphicsEngine
             // Black is capped at 254 and white kept at least black + 1 in every channel, so white
             // always stays above black. For example, black 254 with white 200 gives white 255, and
             // black 100 with white 80 gives white 101.
-            fractionedBlackRgbColorValue.ValueR = (short)Math.Min(254, fractionedBlackRgbColorValue.ValueR);
-            fractionedBlackRgbColorValue.ValueG = (short)Math.Min(254, fractionedBlackRgbColorValue.ValueG);
-            fractionedBlackRgbColorValue.ValueB = (short)Math.Min(254, fractionedBlackRgbColorValue.ValueB);
+            fractionedBlackRgbColorValue.ValueR = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueR);
+            fractionedBlackRgbColorValue.ValueG = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueG);
+            fractionedBlackRgbColorValue.ValueB = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueB);
             fractionedWhiteRgbColorValue.ValueR = (short)Math.Max(fractionedBlackRgbColorValue.ValueR + 1, fractionedWhiteRgbColorValue.ValueR);
             fractionedWhiteRgbColorValue.ValueG = (short)Math.Max(fractionedBlackRgbColorValue.ValueG + 1, fractionedWhiteRgbColorValue.ValueG);
             fractionedWhiteRgbColorValue.ValueB = (short)Math.Max(fractionedBlackRgbColorValue.ValueB + 1, fractionedWhiteRgbColorValue.ValueB);
@@ -1318,7 +1318,7 @@ namespace De.Lantavo.GraphicsEngine
         {
             var setup = string.Empty;
             var param = string.Empty;
-            if (CreateFractionedBlackWhite(out var fractionedBlackRgbColorValue, out var fractionedWhiteRgbColorValue, filterBlackWhitePoint))
+            if (CreateFractionedBlackWhite(out LantavoRgbColorValue fractionedBlackRgbColorValue, out LantavoRgbColorValue fractionedWhiteRgbColorValue, filterBlackWhitePoint))
             {
                 param +=
                     "/no_clamp_bw_point " +
@@ -1365,7 +1365,7 @@ namespace De.Lantavo.GraphicsEngine
         {
             var setup = string.Empty;
             {
-                if (CreateFractionedBlackWhite(out var fractionedBlackRgbColorValue, out var fractionedWhiteRgbColorValue, filterBlackWhitePoint))
+                if (CreateFractionedBlackWhite(out LantavoRgbColorValue fractionedBlackRgbColorValue, out LantavoRgbColorValue fractionedWhiteRgbColorValue, filterBlackWhitePoint))
                 {
                     setup += CreateParameterString("black_in", fractionedBlackRgbColorValue) + CreateParameterString("white_in", fractionedWhiteRgbColorValue);
                 }

@@ -1,0 +1,9 @@
+namespace De.Lantavo.Common.Model
+{
+    /// <summary>
+    /// Histogram of a rendered file.
+    /// </summary>
+    public class LantavoHistogram
+    {
+    }
+}

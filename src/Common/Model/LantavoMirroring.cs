@@ -1,0 +1,11 @@
+namespace De.Lantavo.Common.Model
+{
+    /// <summary>
+    /// Mirroring of the output raster.
+    /// </summary>
+    public enum LantavoMirroring
+    {
+        Auto,
+        Mirrored
+    }
+}
