@@ -63,9 +63,16 @@ namespace De.Lantavo.GraphicsEngine
             // first, either use the user configured graphics engine
             if (!string.IsNullOrEmpty(graphicsEngineName))
             {
-                // Exceptions from loading here are not caught, so a configured engine that throws
-                // does not reach the default fallback. Only a null result does.
-                factory = DoCreateGraphicsEngineFactory(graphicsEngineName, verbose);
+                // A configured engine that fails to load is traced, and the default engine is
+                // tried instead.
+                try
+                {
+                    factory = DoCreateGraphicsEngineFactory(graphicsEngineName, verbose);
+                }
+                catch (Exception exception)
+                {
+                    LantavoTracer.TraceException(exception);
+                }
             }
 
             // if no user configured graphics engine is present,

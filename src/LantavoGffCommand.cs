@@ -135,9 +135,8 @@ namespace De.Lantavo.GraphicsEngine
                 return 1;
             }
 
-            // The priority enum's numeric order decides first, with lower underlying values
-            // sorting first.
-            var result = this.CommandParameter.CommandPriority.CompareTo(otherParameter.CommandParameter.CommandPriority);
+            // The priority decides first, with higher priorities sorting first.
+            var result = otherParameter.CommandParameter.CommandPriority.CompareTo(this.CommandParameter.CommandPriority);
 
             // if command priorities are identical compare job rank
             if (result == 0)

@@ -528,7 +528,7 @@ namespace De.Lantavo.GraphicsEngine
                         DoKipOptionMinWidth();
                         break;//Min Width
                     case "P":
-                        this.DoKipOptionGenericFlag("do_do_photo_raster_mode");
+                        this.DoKipOptionGenericFlag("do_photo_raster_mode");
                         break;//Photo Raster Mode
                     case "A":
                         this.DoKipOptionGenericFlag("do_reduce_to_inked_area");
@@ -3095,8 +3095,8 @@ namespace De.Lantavo.GraphicsEngine
 
 			string gfeIccSetupString = string.Empty;
             // Only Lab and CMYK get an ICC group, and both convert to labu through lab.icm. Other
-            // color spaces return an empty string. The intent is passed as the enum name here, not
-            // mapped like in the PostScript variant.
+            // color spaces return an empty string. The intent is mapped like in the PostScript
+            // variant.
             if (colorSpace == LantavoColorManagementColorSpace.Lab || colorSpace == LantavoColorManagementColorSpace.Cmyk)
             {
 				gfeIccSetupString +=
@@ -3105,7 +3105,7 @@ namespace De.Lantavo.GraphicsEngine
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_lab", _iccProfileLab) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("output", "labu") +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_out", _iccProfileLab) +
-					LantavoGraphicsEngineParameterCreator.CreateParameterString("intent", iccSetting.RenderingIntent.ToString()) +
+					CreateParameterString("intent", iccSetting.RenderingIntent) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("find_darkest_black", findDarkestBlack) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("compensate_grey", compensateGrey) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("render_intent_by_icm", "Y") + // If "render_intent_by_icm=Y" the later defined "intent=..." are taken

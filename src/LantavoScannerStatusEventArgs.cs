@@ -3,8 +3,10 @@ using De.Lantavo.Common;
 
 namespace De.Lantavo.GraphicsEngine {
 	/// <summary>
-	/// Not marked serializable, unlike the other event args.
+	/// Serializable like the other event args, as the scanner status comes from the engine's
+	/// application domain.
 	/// </summary>
+	[Serializable]
 	public class LantavoScannerStatusEventArgs : EventArgs {
 
 		[LantavoTraceEntryExit]

@@ -1,8 +1,11 @@
 namespace De.Lantavo.Common
 {
+    using System;
+
     /// <summary>
     /// Status reported by the scanner.
     /// </summary>
+    [Serializable]
     public class LantavoScannerStatus
     {
     }
