@@ -1082,7 +1082,7 @@ namespace De.Lantavo.GraphicsEngine
                 exchange += LantavoGraphicsEngineParameterCreator.CreateParameterString("color_radius", (int)colorExchange.ExchangeRadius);
             }
             // Every entry uses shift mode, and L is scaled by 2.55, which maps 0..100 onto 0..255.
-            exchange += " /l_factor=2.55 /mode=shift";
+            exchange += " /l_factor=2.55 /mode=shift ";
             return exchange;
         }
 

@@ -161,7 +161,7 @@ namespace De.Lantavo.GraphicsEngine.Tests
         }
 
         [Fact]
-        public void LabWritesWhitePointLabAdjustAndColorExchange()
+        public void LabWritesWhitePointLabAdjustAndColorExchanges()
         {
             var chain = new LantavoFilterChain();
             chain.BlackWhitePoint.KeepSaturation = true;
@@ -179,12 +179,14 @@ namespace De.Lantavo.GraphicsEngine.Tests
                 TargetColor = new LantavoLabColor { ValueL = 60 },
                 ExchangeRadius = 5,
             });
+            chain.ColorExchange.ColorExchanges.Add(new LantavoColorExchange { TargetColor = new LantavoLabColor { ValueL = 100 } });
 
             Assert.Equal(
                 "/color_space=output=labu /config=(/bits=24 /planes=1) " +
                 "/bw_point=(/bw_mode=Y /black_point=10 /white_point_lab=(/L=250 /a=108 /b=255) /adjust_gamma=0.2 /adjust_gr=0 /adjust_by=-0.1)\n" +
                 "/lab_adjust=(/a_plus_gamma=1.2 /a_minus_gamma=0.9 /b_plus_gamma=1 /b_minus_gamma=1 /l_contrast=1.5)\n" +
-                "/exchange_color=(/entry /ex_color=(/r=50 /g=118 /b=148) /to_color=(/r=60 /g=128 /b=128) /color_radius=5  /l_factor=2.55 /mode=shift)\n",
+                "/exchange_color=(/entry /ex_color=(/r=50 /g=118 /b=148) /to_color=(/r=60 /g=128 /b=128) /color_radius=5  /l_factor=2.55 /mode=shift " +
+                "/entry /ex_color=(/r=0 /g=128 /b=128) /to_color=(/r=100 /g=128 /b=128)  /l_factor=2.55 /mode=shift)\n",
                 Setup(LantavoColorMode.FlaggedCmyk, LantavoColorManagementColorSpace.Lab, chain));
         }
 

@@ -41,9 +41,9 @@ namespace De.Lantavo.Common.Model
         }
 
         /// <summary>
-        /// Gets or sets the text.
+        /// Gets or sets the text; empty for a stamp with only an image.
         /// </summary>
-        public string TextContent { get; set; }
+        public string TextContent { get; set; } = string.Empty;
 
         /// <summary>
         /// Gets or sets the font family; blank uses the engine's font.
