@@ -3,6 +3,7 @@ namespace De.Lantavo.GraphicsEngine.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
+    using System.Runtime.Serialization.Formatters.Binary;
 
     using De.Lantavo.Common.Model;
 
@@ -93,6 +94,23 @@ namespace De.Lantavo.GraphicsEngine.Tests
                     "cost 7", "cost 9"
                 },
                 events);
+        }
+
+        [Fact]
+        public void ScannerStatusEventsCanCrossToAnotherApplicationDomain()
+        {
+            var core = BelriVoFactory.CreateGraphicsEngineFactory(null, false).CreateGraphicsEngineCoreInstance("test", 1);
+            LantavoScannerStatusEventArgs received = null;
+            core.ScannerStatusReceived += (s, e) => received = e;
+
+            core.RunInitScanner("general", "scanner", "job");
+
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, received);
+                stream.Position = 0;
+                Assert.NotNull(((LantavoScannerStatusEventArgs)new BinaryFormatter().Deserialize(stream)).Status);
+            }
         }
 
         [Fact]
