@@ -11,17 +11,12 @@ namespace De.Lantavo.GraphicsEngine.Tests
     {
         private static LantavoMillimeterRectangle Crop()
         {
-            var rectangle = new LantavoMillimeterRectangle();
-            rectangle.Position.Left = 10;
-            rectangle.Position.Top = 20;
-            rectangle.Size.Width = 25.4;
-            rectangle.Size.Height = 50.8;
-            return rectangle;
+            return Samples.Rectangle(10, 20, 25.4, 50.8);
         }
 
         private static LantavoResolution Dpi(double dpi)
         {
-            return new LantavoResolution { HorizontalDpi = dpi, VerticalDpi = dpi };
+            return Samples.Dpi(dpi, dpi);
         }
 
         private static LantavoGffCommandParameterPreview Preview(LantavoFileType fileType, LantavoImageDataFormat format)
