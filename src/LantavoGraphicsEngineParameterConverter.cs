@@ -117,7 +117,7 @@ namespace De.Lantavo.GraphicsEngine
                 {
                     return;
                 }
-                while (IsWhitespace(PeekChar()))
+                while (IsWhitespace(PeekCharOptional()))
                 {
                     this.ReadChar();
                 }
@@ -310,14 +310,14 @@ namespace De.Lantavo.GraphicsEngine
                     x1 = this._optionReader.ReadText();
                     // x0 is the token text as read, or "0" if no x0 token was read. The same
                     // applies to y0 below.
-                    this._gffString += " /xsize=(" + x1 + "-" + x0 + "/40*25.4*7200)";
+                    this._gffString += " /xsize=((" + x1 + "-" + x0 + ")/40*25.4*7200)";
                 }
                 this._optionReader.SkipWhitespace();
                 if (this._optionReader.PeekCharOptional() == ',')
                 {
                     this._optionReader.ReadChar();
                     y1 = this._optionReader.ReadText();
-                    this._gffString += " /ysize=(" + y1 + "-" + y0 + "/40*25.4*7200)";
+                    this._gffString += " /ysize=((" + y1 + "-" + y0 + ")/40*25.4*7200)";
                 }
                 this._gffString += ")";
             }
@@ -3550,7 +3550,7 @@ namespace De.Lantavo.GraphicsEngine
 
                 // processed by gfx writer xml
 
-                string text = stampSetting.TextContent.Trim();
+                string text = (stampSetting.TextContent ?? string.Empty).Trim();
                 text = text.Replace("\t", " ");
                 text = text.Replace("\r\n", "\u0001");
                 text = text.Replace("\n", "\u0001");

@@ -152,5 +152,18 @@ namespace De.Lantavo.GraphicsEngine.Tests
                 "/do_photo_raster_mode /do_merge=Y /do_merge_override=Y)\n",
                 LantavoGraphicsEngineParameterConverter.GetGraphicsEngineSetupFileReadString(tiles));
         }
+
+        // The sizes are (x1 - x0) and (y1 - y0) in plotter units; a trailing blank still closes the viewport.
+        [Theory]
+        [InlineData("-S10,20,110,220", " /viewport=( /xoffs=(10/40*25.4*7200) /yoffs=(20/40*25.4*7200) /xsize=((110-10)/40*25.4*7200) /ysize=((220-20)/40*25.4*7200))")]
+        [InlineData("-S10,20 ", " /viewport=( /xoffs=(10/40*25.4*7200) /yoffs=(20/40*25.4*7200))")]
+        public void HpglKipClipOptionGivesTheViewport(string option, string viewport)
+        {
+            var tiles = Samples.Tiles(
+                "plot.plt", LantavoFileType.Hpgl2, LantavoColorManagementColorSpace.Rgb, LantavoColorMode.BlackWhite, Crop(), Dpi(300),
+                hpglSetting: new LantavoHpglSetting { AdditionalParameter = option }, fileFormatSetting: new LantavoFileFormatSetting());
+
+            Assert.EndsWith(viewport + ")\n", LantavoGraphicsEngineParameterConverter.GetGraphicsEngineSetupFileReadString(tiles));
+        }
     }
 }

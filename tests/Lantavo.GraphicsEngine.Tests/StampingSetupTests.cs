@@ -85,6 +85,27 @@ namespace De.Lantavo.GraphicsEngine.Tests
         }
 
         [Fact]
+        public void ImageOnlyStampWithNullTextKeepsTheImage()
+        {
+            var image = Path.GetTempFileName();
+            try
+            {
+                var stamp = Samples.Stamp(LantavoAnchorPage.TopLeft);
+                stamp.TextContent = null;
+                stamp.ImagePath = image;
+
+                var setup = Stamping(stamp, LantavoRotation.Rotation90);
+
+                Assert.StartsWith("/ng_label=(/text= /text_auto_cut ", setup);
+                Assert.Contains(" /n_image=" + image + " ", setup);
+            }
+            finally
+            {
+                File.Delete(image);
+            }
+        }
+
+        [Fact]
         public void PlacementPushedOutOfThePageGivesNoStamp()
         {
             Assert.Equal(string.Empty, Stamping(Samples.Stamp(LantavoAnchorPage.TopLeft), LantavoRotation.Rotation90, 0.1));
