@@ -49,17 +49,17 @@ namespace De.Lantavo.GraphicsEngine
         /// <summary>
         /// Pure rgb black
         /// </summary>
-        private static readonly LantavoRgbColorValue pureRgbBlack = new LantavoRgbColorValue((short)0, (short)0, (short)0);
+        private static readonly LantavoRgbColorValue pureRgbBlack = new LantavoRgbColorValue(0, 0, 0);
 
         /// <summary>
         /// Pure Rgb White
         /// </summary>
-        private static readonly LantavoRgbColorValue pureRgbWhite = new LantavoRgbColorValue((short)255, (short)255, (short)255);
+        private static readonly LantavoRgbColorValue pureRgbWhite = new LantavoRgbColorValue(255, 255, 255);
 
         /// <summary>
         /// Pure Lab White
         /// </summary>
-        private static LantavoLabColorValue pureLabWhite = new LantavoLabColorValue((byte)255, (short)128, (short)128);
+        private static LantavoLabColorValue pureLabWhite = new LantavoLabColorValue(255, 128, 128);
 
         private const short pureGreyBlack = 0;
         private const short pureGreyWhite = 255;
@@ -890,9 +890,9 @@ namespace De.Lantavo.GraphicsEngine
             // Black is capped at 254 and white kept at least black + 1 in every channel, so white
             // always stays above black. For example, black 254 with white 200 gives white 255, and
             // black 100 with white 80 gives white 101.
-            fractionedBlackRgbColorValue.ValueR = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueR);
-            fractionedBlackRgbColorValue.ValueG = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueG);
-            fractionedBlackRgbColorValue.ValueB = (short)Math.Min((short)254, fractionedBlackRgbColorValue.ValueB);
+            fractionedBlackRgbColorValue.ValueR = Math.Min((short)254, fractionedBlackRgbColorValue.ValueR);
+            fractionedBlackRgbColorValue.ValueG = Math.Min((short)254, fractionedBlackRgbColorValue.ValueG);
+            fractionedBlackRgbColorValue.ValueB = Math.Min((short)254, fractionedBlackRgbColorValue.ValueB);
             fractionedWhiteRgbColorValue.ValueR = (short)Math.Max(fractionedBlackRgbColorValue.ValueR + 1, fractionedWhiteRgbColorValue.ValueR);
             fractionedWhiteRgbColorValue.ValueG = (short)Math.Max(fractionedBlackRgbColorValue.ValueG + 1, fractionedWhiteRgbColorValue.ValueG);
             fractionedWhiteRgbColorValue.ValueB = (short)Math.Max(fractionedBlackRgbColorValue.ValueB + 1, fractionedWhiteRgbColorValue.ValueB);
@@ -1066,12 +1066,12 @@ namespace De.Lantavo.GraphicsEngine
             // into G and B. For example, a = -10 becomes 118.
             string exchange = string.Empty;
             var sourceColor = new LantavoRgbColorValue();
-            sourceColor.ValueR = (short)colorExchange.SourceColor.ValueL;
+            sourceColor.ValueR = colorExchange.SourceColor.ValueL;
             sourceColor.ValueG = Convert.ToInt16(colorExchange.SourceColor.ValueA + 128);
             sourceColor.ValueB = Convert.ToInt16(colorExchange.SourceColor.ValueB + 128);
 
             var targetColor = new LantavoRgbColorValue();
-            targetColor.ValueR = (short)colorExchange.TargetColor.ValueL;
+            targetColor.ValueR = colorExchange.TargetColor.ValueL;
             targetColor.ValueG = Convert.ToInt16(colorExchange.TargetColor.ValueA + 128);
             targetColor.ValueB = Convert.ToInt16(colorExchange.TargetColor.ValueB + 128);
 
@@ -1158,7 +1158,7 @@ namespace De.Lantavo.GraphicsEngine
                         if (filterSharpSmooth.FilterRadius == 0)
                         {
                             setup = LantavoGraphicsEngineParameterCreator.CreateParameterGroup("smooth_new",
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("strength", (int)(filterSharpSmooth.SmoothValue)) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("strength", (int)filterSharpSmooth.SmoothValue) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("l_only", filterSharpSmooth.LuminosityOnly));
                         }
                         else
@@ -1258,9 +1258,9 @@ namespace De.Lantavo.GraphicsEngine
                     autoThreshold = LantavoGraphicsEngineParameterCreator.CreateParameterString("radius_mm", filterAutoThreshold.Radius);
                 }
                 autoThreshold +=
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("chop_black", (int)filterAutoThreshold.ChopBlack) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("chop_white", (int)filterAutoThreshold.ChopWhite) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("max_black", (int)filterAutoThreshold.MaximumBlack) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("chop_black", filterAutoThreshold.ChopBlack) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("chop_white", filterAutoThreshold.ChopWhite) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("max_black", filterAutoThreshold.MaximumBlack) +
                     LantavoGraphicsEngineParameterCreator.CreateParameterString("min_white", (pureGreyWhite - filterAutoThreshold.MinimumWhite)) +
                     LantavoGraphicsEngineParameterCreator.CreateParameterString("offset", -filterAutoThreshold.Offset) +
                     LantavoGraphicsEngineParameterCreator.CreateParameterString("contrast", filterAutoThreshold.DifferenceFactor);
@@ -1406,8 +1406,8 @@ namespace De.Lantavo.GraphicsEngine
                     LantavoGraphicsEngineParameterCreator.CreateParameterGroup(
                         "bw_point",
                         "/no_clamp_bw_point " +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("black_point", (int)fractionedBlackGrayValue) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("white_point", (int)fractionedWhiteGrayValue));
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("black_point", fractionedBlackGrayValue) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("white_point", fractionedWhiteGrayValue));
             }
 
             return setup;
@@ -1445,7 +1445,7 @@ namespace De.Lantavo.GraphicsEngine
                 whitePointB = Convert.ToByte(Math.Min(255, Math.Max(0, filterBlackWhitePoint.WhitePoint.Value.Value2 + 128)));
             }
 
-            var whitePointLab = new LantavoLabColorValue(whitePointL, (short)whitePointA, (short)whitePointB);
+            var whitePointLab = new LantavoLabColorValue(whitePointL, whitePointA, whitePointB);
 
             string bwParams = string.Empty;
             // Points are emitted only if they differ from black 0 / pure Lab white. Gamma values
@@ -1454,7 +1454,7 @@ namespace De.Lantavo.GraphicsEngine
             {
                 bwParams =
                     LantavoGraphicsEngineParameterCreator.CreateParameterString("bw_mode", filterBlackWhitePoint.KeepSaturation) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("black_point", (int)blackPoint) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("black_point", blackPoint) +
                     CreateParameterString("white_point_lab", whitePointLab);
             }
 
@@ -1679,8 +1679,8 @@ namespace De.Lantavo.GraphicsEngine
                     setup +=
                         LantavoGraphicsEngineParameterCreator.CreateParameterGroup(
                             "bw_point",
-                            LantavoGraphicsEngineParameterCreator.CreateParameterString("black_cut", (int)fractionedBlackGrayValue) +
-                            LantavoGraphicsEngineParameterCreator.CreateParameterString("white_cut", (int)fractionedWhiteGrayValue));
+                            LantavoGraphicsEngineParameterCreator.CreateParameterString("black_cut", fractionedBlackGrayValue) +
+                            LantavoGraphicsEngineParameterCreator.CreateParameterString("white_cut", fractionedWhiteGrayValue));
                 }
             }
             return setup;
@@ -1753,7 +1753,7 @@ namespace De.Lantavo.GraphicsEngine
         /// <exception cref="ArgumentException">If parameter name is <c>null</c> or empty string.</exception>
         public static string CreateParameterString(string name, LantavoRgbColorValue value)
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value");
             }
@@ -1788,7 +1788,7 @@ namespace De.Lantavo.GraphicsEngine
         /// <exception cref="ArgumentException">If parameter name is <c>null</c> or empty string.</exception>
         public static string CreateParameterString(string name, LantavoLabColorValue value)
         {
-            if ((object)value == null)
+            if (value == null)
             {
                 throw new ArgumentNullException("value");
             }
@@ -1844,11 +1844,11 @@ namespace De.Lantavo.GraphicsEngine
         /// <returns>pixel size</returns>
         public static LantavoPixelSize ConvertMillimeterToPixel(LantavoMillimeterSize size, LantavoResolution resolution)
         {
-            if ((object)size == null)
+            if (size == null)
             {
                 throw new ArgumentNullException("size");
             }
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -1866,11 +1866,11 @@ namespace De.Lantavo.GraphicsEngine
         /// <returns>pixel rectangle</returns>
         public static LantavoPixelRectangle ConvertMillimeterToPixel(LantavoMillimeterRectangle rectangle, LantavoResolution resolution)
         {
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -1888,11 +1888,11 @@ namespace De.Lantavo.GraphicsEngine
         /// <returns>pixel border</returns>
         public static LantavoPixelBorder ConvertMillimeterToPixel(LantavoMillimeterBorder border, LantavoResolution resolution)
         {
-            if ((object)border == null)
+            if (border == null)
             {
                 throw new ArgumentNullException("border");
             }
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -1924,11 +1924,11 @@ namespace De.Lantavo.GraphicsEngine
         /// <returns>pixel position</returns>
         public static LantavoPixelPosition ConvertMillimeterToPixel(LantavoMillimeterPosition position, LantavoResolution resolution)
         {
-            if ((object)position == null)
+            if (position == null)
             {
                 throw new ArgumentNullException("position");
             }
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -1985,11 +1985,11 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupRectangleInnerString(LantavoMillimeterRectangle rectangle, LantavoResolution resolution)
         {
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -2012,10 +2012,10 @@ namespace De.Lantavo.GraphicsEngine
                 long height = ConvertMillimeterToPixel(rectangle.Size.Height, resolution.VerticalDpi);
 
                 gfeSetupString =
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_x", (double)left) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_y", (double)top) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_len", (double)width) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_lin", (double)height);
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_x", left) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_y", top) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_len", width) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("cut_lin", height);
             }
 
             return gfeSetupString;
@@ -2029,7 +2029,7 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupResolutionString(LantavoResolution resolution)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -2058,12 +2058,12 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupBorderString(LantavoMillimeterBorder border, LantavoResolution resolution)
         {
-            if ((object)border == null)
+            if (border == null)
             {
                 throw new ArgumentNullException("border");
             }
 
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
@@ -2076,10 +2076,10 @@ namespace De.Lantavo.GraphicsEngine
                 var pixels = ConvertMillimeterToPixel(border, resolution);
                 gfeSetupString = LantavoGraphicsEngineParameterCreator.CreateParameterGroup(
                     "border",
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("t", (double)pixels.Top) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("l", (double)pixels.Left) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("r", (double)pixels.Right) +
-                    LantavoGraphicsEngineParameterCreator.CreateParameterString("b", (double)pixels.Bottom));
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("t", pixels.Top) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("l", pixels.Left) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("r", pixels.Right) +
+                    LantavoGraphicsEngineParameterCreator.CreateParameterString("b", pixels.Bottom));
             }
 
             return AddFilterSetupLine(gfeSetupString);
@@ -2094,7 +2094,7 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupHpglSettingInnerString(LantavoHpglSetting hpglSetting, LantavoColorMode color, bool isInkedArea)
         {
-            if ((object)hpglSetting == null)
+            if (hpglSetting == null)
             {
                 throw new ArgumentNullException("hpglSetting");
             }
@@ -2273,15 +2273,15 @@ namespace De.Lantavo.GraphicsEngine
             double minimumDitheredLineWidth,
             bool isInkedArea)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
-            if ((object)hpglSetting == null)
+            if (hpglSetting == null)
             {
                 throw new ArgumentNullException("hpglSetting");
             }
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
@@ -2305,7 +2305,7 @@ namespace De.Lantavo.GraphicsEngine
 
             // The crop goes into viewport_hpgl in pixels. Only the horizontal dpi is passed as the
             // plot resolution.
-            if ((object)rectangle != null && rectangle.Area > 0.0)
+            if (rectangle != null && rectangle.Area > 0.0)
             {
                 long left = ConvertMillimeterToPixel(rectangle.Position.Left, resolution.HorizontalDpi);
                 long top = ConvertMillimeterToPixel(rectangle.Position.Top, resolution.VerticalDpi);
@@ -2314,10 +2314,10 @@ namespace De.Lantavo.GraphicsEngine
 
                 cutString = LantavoGraphicsEngineParameterCreator.CreateParameterGroup(
                         "viewport_hpgl",
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("xoffs", (double)left) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("yoffs", (double)top) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("xsize", (double)width) +
-                        LantavoGraphicsEngineParameterCreator.CreateParameterString("ysize", (double)height));
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("xoffs", left) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("yoffs", top) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("xsize", width) +
+                        LantavoGraphicsEngineParameterCreator.CreateParameterString("ysize", height));
             }
 
             string gfeSetupString =
@@ -2330,7 +2330,7 @@ namespace De.Lantavo.GraphicsEngine
                 LantavoGraphicsEngineParameterCreator.CreateParameterString("index", pageIndex) +
                 LantavoGraphicsEngineParameterCreator.CreateParameterString("rotate", RotationToGffAngle(rotation)) + cutString;
 
-            if ((object)hpglSetting != null)
+            if (hpglSetting != null)
             {
                 gfeSetupString += GetGraphicsEngineSetupHpglSettingInnerString(hpglSetting, color, isInkedArea);
             }
@@ -2367,11 +2367,11 @@ namespace De.Lantavo.GraphicsEngine
             LantavoMillimeterRectangle rectangle,
             string additionalParameter)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
@@ -2413,11 +2413,11 @@ namespace De.Lantavo.GraphicsEngine
             LantavoMillimeterRectangle rectangle,
             string iccParameter)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
@@ -2447,7 +2447,7 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupEnhanceBlackWhiteString(LantavoPsSetting psSetting, double scaling)
         {
-            if ((object)psSetting == null)
+            if (psSetting == null)
             {
                 throw new ArgumentNullException("psSetting");
             }
@@ -2527,11 +2527,11 @@ namespace De.Lantavo.GraphicsEngine
             int minimumLineWeight,
             LantavoMillimeterRectangle rectangle)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
@@ -2570,11 +2570,11 @@ namespace De.Lantavo.GraphicsEngine
             LantavoMillimeterRectangle rectangle,
             string exportIccFileName)
         {
-            if ((object)resolution == null)
+            if (resolution == null)
             {
                 throw new ArgumentNullException("resolution");
             }
-            if ((object)rectangle == null)
+            if (rectangle == null)
             {
                 throw new ArgumentNullException("rectangle");
             }
@@ -2640,11 +2640,11 @@ namespace De.Lantavo.GraphicsEngine
 
         public static string GetAdditionalParameterForPostscriptImport(LantavoColorMode colorMode, LantavoPsSetting psSetting, LantavoResolution renderingDpi)
         {
-            if ((object)psSetting == null)
+            if (psSetting == null)
             {
                 throw new ArgumentNullException("psSetting");
             }
-            if ((object)renderingDpi == null)
+            if (renderingDpi == null)
             {
                 throw new ArgumentNullException("renderingDpi");
             }
@@ -2709,7 +2709,7 @@ namespace De.Lantavo.GraphicsEngine
             double minLineWidth = PostscriptMinimumLineWidthToDouble(psSetting.MinLineWidth, renderingDpi.HorizontalDpi);
 
             retVal += LantavoGraphicsEngineParameterCreator.CreateParameterString("suppress_delaybind", LantavoPsSetting.SuppressDelayBind);
-            retVal += LantavoGraphicsEngineParameterCreator.CreateParameterString("min_line_width_method", (int)LantavoPsSetting.MinimumLineWidthMode);
+            retVal += LantavoGraphicsEngineParameterCreator.CreateParameterString("min_line_width_method", LantavoPsSetting.MinimumLineWidthMode);
 
             if (minLineWidth > 0)
             {
@@ -2872,11 +2872,11 @@ namespace De.Lantavo.GraphicsEngine
             LantavoColorManagementColorSpace fallbackOutputColorSpace,
             ILantavoColorProfileProvider colorProfileProvider)
         {
-            if ((object)iccSetting == null)
+            if (iccSetting == null)
             {
                 throw new ArgumentNullException("iccSetting");
             }
-            if ((object)colorProfileProvider == null)
+            if (colorProfileProvider == null)
             {
                 throw new ArgumentNullException("colorProfileProvider");
             }
@@ -2885,7 +2885,7 @@ namespace De.Lantavo.GraphicsEngine
             string iCcCmyk = string.Empty;
             string iCcRgb = string.Empty;
 
-            if ((object)colorProfileProvider != null)
+            if (colorProfileProvider != null)
             {
                 // An unknown or inactive profile id leaves the file name empty. The parameter is
                 // then still written, with an empty value.
@@ -3070,11 +3070,11 @@ namespace De.Lantavo.GraphicsEngine
         /// <returns>GFE setup string</returns>
         public static string GetIccParameterForRaster(LantavoColorManagementColorSpace colorSpace, LantavoIccSetting iccSetting, bool compensateGrey, bool findDarkestBlack, ILantavoColorProfileProvider colorProfileProvider)
         {
-            if ((object)iccSetting == null)
+            if (iccSetting == null)
             {
                 throw new ArgumentNullException("iccSetting");
             }
-            if ((object)colorProfileProvider == null)
+            if (colorProfileProvider == null)
             {
                 throw new ArgumentNullException("colorProfileProvider");
             }
@@ -3082,7 +3082,7 @@ namespace De.Lantavo.GraphicsEngine
             string iCcCmyk = string.Empty;
             string iCcRgb = string.Empty;
 
-            if ((object)colorProfileProvider != null)
+            if (colorProfileProvider != null)
             {
                 var profile = colorProfileProvider.FindActiveListEntryById(iccSetting.CmykInputProfileId);
                 if (profile != null)
@@ -3277,7 +3277,7 @@ namespace De.Lantavo.GraphicsEngine
             string cropSetup = string.Empty;
             // A null rectangle means no crop. A non-null rectangle also needs a non-null
             // resolution.
-            if ((object)rectangle != null)
+            if (rectangle != null)
             {
                 cropSetup = GetGraphicsEngineSetupRectangleInnerString(rectangle, resolution);
             }
@@ -3384,11 +3384,11 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupStamping(LantavoStampSetting stampSetting, LantavoMillimeterRectangle fullArea, double scale, LantavoRotation rotation, LantavoColorMode colorDepth, LantavoRelativeSize stampPositionCorrection)
         {
-            if ((object)stampSetting == null)
+            if (stampSetting == null)
             {
                 throw new ArgumentNullException("stampSetting");
             }
-            if ((object)fullArea == null)
+            if (fullArea == null)
             {
                 throw new ArgumentNullException("fullArea");
             }
@@ -3607,9 +3607,9 @@ namespace De.Lantavo.GraphicsEngine
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("style", style) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("font", font) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterGroup("color",
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("r", (int)stampSetting.TextFontColor.Value0) +
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("g", (int)stampSetting.TextFontColor.Value1) +
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("b", (int)stampSetting.TextFontColor.Value2)) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("r", stampSetting.TextFontColor.Value0) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("g", stampSetting.TextFontColor.Value1) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("b", stampSetting.TextFontColor.Value2)) +
                                 grayShade) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("angle", angleInternal) +
                                 "/rotate_opt=smooth=Y " +
@@ -3723,7 +3723,7 @@ namespace De.Lantavo.GraphicsEngine
         [LantavoTraceEntryExit]
         public static string GetGraphicsEngineSetupPrintQualitySetting(LantavoPrintQualitySetting printQualitySetting, bool overwriteBlackWhiteByGray)
         {
-            if ((object)printQualitySetting == null)
+            if (printQualitySetting == null)
             {
                 throw new ArgumentNullException("printQualitySetting");
             }
@@ -3797,7 +3797,7 @@ namespace De.Lantavo.GraphicsEngine
         {
             // Returns null if either argument is null. An invalid quad falls back to the default
             // value itself, not to a copy.
-            if ((object)colorQuad != null && (object)defaultRgbColorValue != null)
+            if (colorQuad != null && defaultRgbColorValue != null)
             {
                 var rgbColorValue = new LantavoRgbColorValue(
                     colorQuad.Value0,
