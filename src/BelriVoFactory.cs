@@ -128,10 +128,10 @@ namespace De.Lantavo.GraphicsEngine
             var types = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, graphicsEngineName)).GetTypes().Where(x =>
             {
                 // filter those who implement the ILantavoGraphicsEngineAbstractFactory interface.
-                var belriVo = typeof(ILantavoGraphicsEngineAbstractFactory);
+                var factoryInterface = typeof(ILantavoGraphicsEngineAbstractFactory);
                 // Interfaces and abstract types also match this check. If one is picked first,
                 // CreateInstance throws.
-                return belriVo.IsAssignableFrom(x);
+                return factoryInterface.IsAssignableFrom(x);
             });
 
             // Only the first matching type is used, and the type order follows GetTypes.

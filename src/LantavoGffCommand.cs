@@ -127,8 +127,8 @@ namespace De.Lantavo.GraphicsEngine
                 return 0;
             }
 
-            var otherParameter = obj as LantavoGffCommand;
-            if (otherParameter == null)
+            var otherCommand = obj as LantavoGffCommand;
+            if (otherCommand == null)
             {
                 // Non-commands and null sort before every command, because this instance reports
                 // itself as greater.
@@ -136,7 +136,7 @@ namespace De.Lantavo.GraphicsEngine
             }
 
             // The priority decides first, with higher priorities sorting first.
-            var result = otherParameter.CommandParameter.CommandPriority.CompareTo(this.CommandParameter.CommandPriority);
+            var result = otherCommand.CommandParameter.CommandPriority.CompareTo(this.CommandParameter.CommandPriority);
 
             // if command priorities are identical compare job rank
             if (result == 0)
@@ -145,7 +145,7 @@ namespace De.Lantavo.GraphicsEngine
                 // priorities. For example, ranks 2.0 and 1.0 give -(1) = -1, so the 2.0 command
                 // comes first. If either rank is NaN, double.CompareTo treats NaN as the smallest
                 // value.
-                result = -this.CommandParameter.JobRank.CompareTo(otherParameter.CommandParameter.JobRank);
+                result = -this.CommandParameter.JobRank.CompareTo(otherCommand.CommandParameter.JobRank);
             }
 
             return result;

@@ -329,15 +329,15 @@ namespace De.Lantavo.GraphicsEngine
             /// </summary>
             private void DoKipOptionGray()
             {
-                string tmp = this._optionReader.ReadText();
-                this._gffString += " /raster_density=(" + tmp + "/100)";
+                string rasterDensity = this._optionReader.ReadText();
+                this._gffString += " /raster_density=(" + rasterDensity + "/100)";
 
                 this._optionReader.SkipWhitespace();
                 if (this._optionReader.PeekCharOptional() == ',')
                 {
                     this._optionReader.ReadChar();
-                    string tmp2 = this._optionReader.ReadText();
-                    this._gffString += " /graylevel_vector=(" + tmp2 + "/100)";
+                    string grayLevel = this._optionReader.ReadText();
+                    this._gffString += " /graylevel_vector=(" + grayLevel + "/100)";
                 }
             }
 
@@ -348,8 +348,8 @@ namespace De.Lantavo.GraphicsEngine
             /// </summary>
             private void DoKipOptionMinHalftone()
             {
-                string tmp = this._optionReader.ReadText();
-                this._gffString += " /min_halftone_vector=" + tmp;
+                string vectorHalftone = this._optionReader.ReadText();
+                this._gffString += " /min_halftone_vector=" + vectorHalftone;
 
                 this._optionReader.SkipWhitespace();
                 if (this._optionReader.PeekCharOptional() == ',')
@@ -359,7 +359,7 @@ namespace De.Lantavo.GraphicsEngine
                 }
                 else
                 {
-                    this._gffString += " /min_halftone_raster=" + tmp;
+                    this._gffString += " /min_halftone_raster=" + vectorHalftone;
                 }
             }
 
@@ -385,22 +385,22 @@ namespace De.Lantavo.GraphicsEngine
             private void DoKipOptionPenSettings()
             {
                 bool isDone = false;
-                string tmp;
+                string penField;
 
                 do
                 {
                     this._gffString += " /do_pen=(";
-                    if (ReadOptionalPara(out tmp, ref isDone))
+                    if (ReadOptionalPara(out penField, ref isDone))
                     {
-                        this._gffString += " /nr=" + tmp;
+                        this._gffString += " /nr=" + penField;
                     }
-                    if (ReadOptionalPara(out tmp, ref isDone))
+                    if (ReadOptionalPara(out penField, ref isDone))
                     {
-                        this._gffString += " /r=" + tmp + " /g=" + tmp + " /b=" + tmp;
+                        this._gffString += " /r=" + penField + " /g=" + penField + " /b=" + penField;
                     }
-                    if (ReadOptionalPara(out tmp, ref isDone))
+                    if (ReadOptionalPara(out penField, ref isDone))
                     {
-                        this._gffString += " /w=" + tmp;
+                        this._gffString += " /w=" + penField;
                     }
                     this._gffString += ")";
 
@@ -2882,8 +2882,8 @@ namespace De.Lantavo.GraphicsEngine
             }
 
             string transUnit = string.Empty;
-            string iCcCmyk = string.Empty;
-            string iCcRgb = string.Empty;
+            string iccCmyk = string.Empty;
+            string iccRgb = string.Empty;
 
             if (colorProfileProvider != null)
             {
@@ -2891,11 +2891,11 @@ namespace De.Lantavo.GraphicsEngine
                 // then still written, with an empty value.
                 var profile = colorProfileProvider.FindActiveListEntryById(iccSetting.CmykInputProfileId);
                 if (profile != null)
-                    iCcCmyk = profile.FileName;
+                    iccCmyk = profile.FileName;
 
                 profile = colorProfileProvider.FindActiveListEntryById(iccSetting.RgbInputProfileId);
                 if (profile != null)
-                    iCcRgb = profile.FileName;
+                    iccRgb = profile.FileName;
             }
 
 			string outputColorSpace = string.Empty;
@@ -2919,8 +2919,8 @@ namespace De.Lantavo.GraphicsEngine
             switch (colorSpace)
             {
                 case LantavoColorManagementColorSpace.Lab:
-                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iCcCmyk);
-                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iCcRgb);
+                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iccCmyk);
+                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iccRgb);
                     transUnit += CreateParameterString("intent", iccSetting.RenderingIntent);
                     transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("find_darkest_black", findDarkestBlack);
                     transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("compensate_grey", compensateGrey);
@@ -2971,7 +2971,7 @@ namespace De.Lantavo.GraphicsEngine
                         }
                         else
                         {
-                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iCcCmyk);
+                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iccCmyk);
                         }
 
                         if (iccSetting.UseX3Profile)
@@ -2990,28 +2990,28 @@ namespace De.Lantavo.GraphicsEngine
                     {
                         if (iccSetting.DisableColorManagementForDeviceCmyk)
                         {
-                            transUnit += "/arg_extra=\"-sDefaultCMYKProfile=" + iCcCmyk + "\"";
+                            transUnit += "/arg_extra=\"-sDefaultCMYKProfile=" + iccCmyk + "\"";
                         }
                         else
                         {
-                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iCcCmyk);
+                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iccCmyk);
                         }
 
                         if (iccSetting.UseX3Profile)
                         {
-                            transUnit += "/arg_extra=\"-sPostRenderProfile=" + iCcCmyk + "\"";
+                            transUnit += "/arg_extra=\"-sPostRenderProfile=" + iccCmyk + "\"";
                             transUnit += "/arg_extra=\"-dUsePDFX3Profile=0\"";
                         }
                         else
                         {
-                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_out", iCcCmyk);
+                            transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_out", iccCmyk);
                         }
 
                         transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("output", "cmyk");
 
                     }
 
-                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iCcRgb);
+                    transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iccRgb);
                     transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("find_darkest_black", findDarkestBlack);
                     transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("compensate_grey", compensateGrey);
                     transUnit += LantavoGraphicsEngineParameterCreator.CreateParameterString("do_icc", true);
@@ -3079,18 +3079,18 @@ namespace De.Lantavo.GraphicsEngine
                 throw new ArgumentNullException("colorProfileProvider");
             }
 
-            string iCcCmyk = string.Empty;
-            string iCcRgb = string.Empty;
+            string iccCmyk = string.Empty;
+            string iccRgb = string.Empty;
 
             if (colorProfileProvider != null)
             {
                 var profile = colorProfileProvider.FindActiveListEntryById(iccSetting.CmykInputProfileId);
                 if (profile != null)
-                    iCcCmyk = profile.FileName;
+                    iccCmyk = profile.FileName;
 
                 profile = colorProfileProvider.FindActiveListEntryById(iccSetting.RgbInputProfileId);
                 if (profile != null)
-                    iCcRgb = profile.FileName;
+                    iccRgb = profile.FileName;
             }
 
 			string gfeIccSetupString = string.Empty;
@@ -3100,8 +3100,8 @@ namespace De.Lantavo.GraphicsEngine
             if (colorSpace == LantavoColorManagementColorSpace.Lab || colorSpace == LantavoColorManagementColorSpace.Cmyk)
             {
 				gfeIccSetupString +=
-					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iCcCmyk) +
-					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iCcRgb) +
+					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_cmyk", iccCmyk) +
+					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_rgb", iccRgb) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_lab", _iccProfileLab) +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("output", "labu") +
 					LantavoGraphicsEngineParameterCreator.CreateParameterString("icc_out", _iccProfileLab) +
@@ -3425,19 +3425,19 @@ namespace De.Lantavo.GraphicsEngine
             // there for the given rotation. For example, with Rotation180, Left becomes top and
             // Top becomes right. A rotation outside the four fixed values leaves every border at
             // 0.
-            double aTop = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Top : 0)
+            double borderTop = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Top : 0)
                     + ((rotation == LantavoRotation.Rotation180) ? stampSetting.Border.Left : 0)
                     + ((rotation == LantavoRotation.Rotation270) ? stampSetting.Border.Bottom : 0)
                     + ((rotation == LantavoRotation.Rotation360) ? stampSetting.Border.Right : 0);
-            double aRight = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Right : 0)
+            double borderRight = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Right : 0)
                     + ((rotation == LantavoRotation.Rotation180) ? stampSetting.Border.Top : 0)
                     + ((rotation == LantavoRotation.Rotation270) ? stampSetting.Border.Left : 0)
                     + ((rotation == LantavoRotation.Rotation360) ? stampSetting.Border.Bottom : 0);
-            double aBottom = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Bottom : 0)
+            double borderBottom = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Bottom : 0)
                     + ((rotation == LantavoRotation.Rotation180) ? stampSetting.Border.Right : 0)
                     + ((rotation == LantavoRotation.Rotation270) ? stampSetting.Border.Top : 0)
                     + ((rotation == LantavoRotation.Rotation360) ? stampSetting.Border.Left : 0);
-            double aLeft = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Left : 0)
+            double borderLeft = ((rotation == LantavoRotation.Rotation90) ? stampSetting.Border.Left : 0)
                     + ((rotation == LantavoRotation.Rotation180) ? stampSetting.Border.Bottom : 0)
                     + ((rotation == LantavoRotation.Rotation270) ? stampSetting.Border.Right : 0)
                     + ((rotation == LantavoRotation.Rotation360) ? stampSetting.Border.Top : 0);
@@ -3627,10 +3627,10 @@ namespace De.Lantavo.GraphicsEngine
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("x", posX) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("y", posY)) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterGroup("border_mm",
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("l", aLeft * positionScale) +
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("t", aTop * positionScale) +
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("r", aRight * positionScale) +
-                                LantavoGraphicsEngineParameterCreator.CreateParameterString("b", aBottom * positionScale)) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("l", borderLeft * positionScale) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("t", borderTop * positionScale) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("r", borderRight * positionScale) +
+                                LantavoGraphicsEngineParameterCreator.CreateParameterString("b", borderBottom * positionScale)) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterGroup("compose_entry_opt",
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("method", mergingMethod)) +
                                 LantavoGraphicsEngineParameterCreator.CreateParameterString("alpha", opacity));

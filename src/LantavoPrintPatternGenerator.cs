@@ -50,10 +50,10 @@ namespace De.Lantavo.GraphicsEngine {
 		/// </summary>
 		public byte[] GetPrintBWPattern(double lightnessFactor) {
 			if (lightnessFactor < 0) {
-				throw new ArgumentException("Value must be greater or equal 0!",LantavoNewToolsPortable.GetMemberName<double>(() => lightnessFactor));
+				throw new ArgumentException("Value must be greater or equal 0!",LantavoNewToolsPortable.GetMemberName(() => lightnessFactor));
 			}
 			if (lightnessFactor > 1) {
-				throw new ArgumentException("Value must be less or equal 1!", LantavoNewToolsPortable.GetMemberName<double>(() => lightnessFactor));
+				throw new ArgumentException("Value must be less or equal 1!", LantavoNewToolsPortable.GetMemberName(() => lightnessFactor));
 			}
 			// Scales onto 0..64, e.g. 0.5 gives 32, so 32 cells print; Math.Round uses banker's
 			// rounding at halves.
